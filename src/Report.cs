@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -25,11 +26,23 @@ namespace ZALLARIX
             this.localize.Load(_languageFile, _language);
             this.Text = localize.Translate("#AppName") + " [" + _project + "]";
             this.myDocument.DocumentName = _project;
-            this.myDocument.DefaultPageSettings.Landscape = true;
             this.myDocument.BeginPrint += new PrintEventHandler(this.onBeginPrint);
             this.myDocument.PrintPage += new PrintPageEventHandler(this.onPrintPage);
             this.Document = this.myDocument;
             this.WindowState = FormWindowState.Maximized;
+
+            // eigener Druckknopf: der der Vorschau druckt unter Mono nicht, und die Vorschau
+            // hinterlässt ihren PreviewPrintController im Dokument
+            Button btnPrint = new Button();
+            btnPrint.Text = localize.Translate("miPrint");
+            btnPrint.Dock = DockStyle.Bottom;
+            btnPrint.Click += delegate
+            {
+                this.myDocument.PrintController = new StandardPrintController();
+                this.myDocument.Print();
+            };
+            this.Controls.Add(btnPrint);
+            btnPrint.BringToFront();
         }
 
         private void onBeginPrint(object sender, PrintEventArgs e)
@@ -39,31 +52,55 @@ namespace ZALLARIX
 
         private void onPrintPage(object sender, PrintPageEventArgs e)
         {
-            Rectangle _bounds = e.MarginBounds;
+            // Die Vorschau zeichnet in 1/100 Zoll wie die Ränder; gedruckt wird in Punkten, denn
+            // dort setzt Mono Texte immer in Punkten
+            float _unit = 1;
+            if (!myDocument.PrintController.IsPreview)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                _unit = 0.72f;
+            }
+            RectangleF _bounds = new RectangleF(e.MarginBounds.X * _unit, e.MarginBounds.Y * _unit,
+                e.MarginBounds.Width * _unit, e.MarginBounds.Height * _unit);
             float _y = _bounds.Top;
-            float _width = _bounds.Width / (float)myTable.Columns.Count;
 
             using (Font _title = new Font("Arial", 14, FontStyle.Bold))
-            using (Font _bold = new Font("Arial", 8, FontStyle.Bold))
-            using (Font _font = new Font("Arial", 8))
+            using (Font _bold = new Font("Arial", 7, FontStyle.Bold))
+            using (Font _font = new Font("Arial", 7))
             {
-                float _height = _font.GetHeight(e.Graphics) + 4;
-                e.Graphics.DrawString(localize.Translate("#AppName") + " [" + myProject + "]", _title, Brushes.Black, _bounds.Left, _y);
-                _y += _title.GetHeight(e.Graphics) * 2;
+                // Spaltenbreiten nach der Zeichenzahl des längsten Wertes der Spalte, auf die
+                // Seitenbreite verteilt (MeasureString misst beim Drucken unter Mono falsch); die
+                // Spaltenköpfe stehen versetzt in zwei Zeilen und dürfen doppelt so lang sein
+                int _count = myTable.Columns.Count;
+                float[] _x = new float[_count + 1];
+                string[] _header = new string[_count];
+                for (int i = 0; i < _count; i++)
+                {
+                    _header[i] = localize.Translate("#" + myTable.Columns[i].ColumnName);
+                    int _w = _header[i].Length / 2;
+                    foreach (DataRow _row in myTable.Rows)
+                        _w = Math.Max(_w, _row[i].ToString().Length);
+                    _x[i + 1] = _x[i] + _w + 2;
+                }
+                for (int i = 0; i <= _count; i++)
+                    _x[i] = _bounds.Left + _x[i] * _bounds.Width / _x[_count];
 
-                // Spaltenköpfe, zweizeilig für lange Übersetzungen
-                for (int i = 0; i < myTable.Columns.Count; i++)
-                    e.Graphics.DrawString(localize.Translate("#" + myTable.Columns[i].ColumnName), _bold, Brushes.Black,
-                        new RectangleF(_bounds.Left + i * _width, _y, _width, 2 * _height));
+                // Texte an Punkten, denn in Rechtecke gesetzte Texte druckt Mono nicht
+                float _height = _font.GetHeight(100 * _unit) + 3;
+                e.Graphics.DrawString(localize.Translate("#AppName") + " [" + myProject + "]", _title, Brushes.Black, _bounds.Left, _y);
+                _y += _title.GetHeight(100 * _unit) * 2;
+
+                for (int i = 0; i < _count; i++)
+                    e.Graphics.DrawString(_header[i], _bold, Brushes.Black, _x[i], _y + (i % 2) * _height);
                 _y += 2 * _height;
                 e.Graphics.DrawLine(Pens.Black, _bounds.Left, _y, _bounds.Right, _y);
 
                 // Zeilen, solange sie auf die Seite passen
-                while (myRow < myTable.Rows.Count && _y + _height <= _bounds.Bottom)
+                while (myRow < myTable.Rows.Count && _y + 2 * _height <= _bounds.Bottom)
                 {
-                    for (int i = 0; i < myTable.Columns.Count; i++)
-                        e.Graphics.DrawString(myTable.Rows[myRow][i].ToString(), _font, Brushes.Black,
-                            new RectangleF(_bounds.Left + i * _width, _y, _width, _height));
+                    _y += 3;
+                    for (int i = 0; i < _count; i++)
+                        e.Graphics.DrawString(myTable.Rows[myRow][i].ToString(), _font, Brushes.Black, _x[i], _y);
                     _y += _height;
                     myRow++;
                 }

@@ -210,6 +210,8 @@ namespace ZALLARIX
                         break;
                 }
             }
+            else
+                myDiagnostic.Close();
           
         }
 
@@ -259,6 +261,8 @@ namespace ZALLARIX
             btnDelete.Text = localize.Translate("#" + btnDelete.Name);
             btnSignalOn.Text = localize.Translate("#" + btnSignalOn.Name);
             btnSignalOff.Text = localize.Translate("#" + btnSignalOff.Name);
+            saveDialog.Title = localize.Translate("#saveProjectTitle");
+            openDialog.Title = localize.Translate("#openProjectTitle");
             //tooltips
             this.toolTip.SetToolTip(btnFind, localize.Translate("#tipBtnFind"));
             this.toolTip.SetToolTip(btnDelete, localize.Translate("#tipBtnDelete"));
@@ -1235,6 +1239,7 @@ namespace ZALLARIX
                 myProject = this.saveDialog.FileName;
                 SetHeader();
                 myDiagnostic.SaveProject(this.saveDialog.FileName);
+                myDiagnostic.LastProject = myProject;
                 miSaveProject.Enabled = true;
             }
         }
