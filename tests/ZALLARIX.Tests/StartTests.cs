@@ -34,6 +34,23 @@ namespace ZALLARIX.Tests
             }
         }
 
+        [Fact]
+        public void TheLanguageChosenIsKeptAfterClosing()
+        {
+            Session.ClearUserData();
+            using (frmMain form = new frmMain(""))
+            {
+                form.Show();
+                Application.DoEvents();
+                ToolStripMenuItem language = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["miSettings"]).DropDownItems["miLanguage"];
+                language.DropDownItems["miEN"].PerformClick();
+                Assert.Equal("&File", form.MainMenuStrip.Items[0].Text);
+                form.Close();
+            }
+            Assert.Equal("en", new ZALLARIX_Diagnostics().Language);
+            Session.ClearUserData();
+        }
+
         private static void AssertControls(Control parent)
         {
             foreach (Control c in parent.Controls)
