@@ -181,12 +181,17 @@ namespace System.IO.Ports
                 string frame;
                 lock (myAnswers)
                 {
-                    while (session == mySession && myOpen && (myAnswers.Count == 0 || myAnswers.Peek().Key > DateTime.Now))
+                    while (session == mySession && myOpen)
                     {
                         if (myAnswers.Count == 0)
                             Monitor.Wait(myAnswers);
                         else
-                            Monitor.Wait(myAnswers, myAnswers.Peek().Key - DateTime.Now);
+                        {
+                            TimeSpan left = myAnswers.Peek().Key - DateTime.Now;
+                            if (left <= TimeSpan.Zero)
+                                break;
+                            Monitor.Wait(myAnswers, left);
+                        }
                     }
                     if (session != mySession || !myOpen)
                         return;
