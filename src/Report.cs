@@ -18,6 +18,9 @@ namespace ZALLARIX
         private PrintDocument myDocument = new PrintDocument();
         // nächste zu druckende Zeile
         private int myRow;
+        // übersetzte Spaltenköpfe und linke Kanten der Spalten in Zeichen, je Druck einmal ermittelt
+        private string[] myHeader;
+        private int[] myColumn;
 
         public Report(DataTable _table, string _project, string _languageFile, string _language)
         {
@@ -48,6 +51,21 @@ namespace ZALLARIX
         private void onBeginPrint(object sender, PrintEventArgs e)
         {
             this.myRow = 0;
+
+            // Spaltenbreiten nach der Zeichenzahl des längsten Wertes der Spalte (MeasureString
+            // misst beim Drucken unter Mono falsch); die Spaltenköpfe stehen versetzt in zwei
+            // Zeilen und dürfen doppelt so lang sein
+            int _count = myTable.Columns.Count;
+            this.myHeader = new string[_count];
+            this.myColumn = new int[_count + 1];
+            for (int i = 0; i < _count; i++)
+            {
+                myHeader[i] = localize.Translate("#" + myTable.Columns[i].ColumnName);
+                int _w = myHeader[i].Length / 2;
+                foreach (DataRow _row in myTable.Rows)
+                    _w = Math.Max(_w, _row[i].ToString().Length);
+                myColumn[i + 1] = myColumn[i] + _w + 2;
+            }
         }
 
         private void onPrintPage(object sender, PrintPageEventArgs e)
@@ -68,22 +86,11 @@ namespace ZALLARIX
             using (Font _bold = new Font("Arial", 7, FontStyle.Bold))
             using (Font _font = new Font("Arial", 7))
             {
-                // Spaltenbreiten nach der Zeichenzahl des längsten Wertes der Spalte, auf die
-                // Seitenbreite verteilt (MeasureString misst beim Drucken unter Mono falsch); die
-                // Spaltenköpfe stehen versetzt in zwei Zeilen und dürfen doppelt so lang sein
-                int _count = myTable.Columns.Count;
-                float[] _x = new float[_count + 1];
-                string[] _header = new string[_count];
+                // Spalten auf die Seitenbreite verteilt
+                int _count = myHeader.Length;
+                float[] _x = new float[_count];
                 for (int i = 0; i < _count; i++)
-                {
-                    _header[i] = localize.Translate("#" + myTable.Columns[i].ColumnName);
-                    int _w = _header[i].Length / 2;
-                    foreach (DataRow _row in myTable.Rows)
-                        _w = Math.Max(_w, _row[i].ToString().Length);
-                    _x[i + 1] = _x[i] + _w + 2;
-                }
-                for (int i = 0; i <= _count; i++)
-                    _x[i] = _bounds.Left + _x[i] * _bounds.Width / _x[_count];
+                    _x[i] = _bounds.Left + myColumn[i] * _bounds.Width / myColumn[_count];
 
                 // Texte an Punkten, denn in Rechtecke gesetzte Texte druckt Mono nicht
                 float _height = _font.GetHeight(100 * _unit) + 3;
@@ -91,7 +98,7 @@ namespace ZALLARIX
                 _y += _title.GetHeight(100 * _unit) * 2;
 
                 for (int i = 0; i < _count; i++)
-                    e.Graphics.DrawString(_header[i], _bold, Brushes.Black, _x[i], _y + (i % 2) * _height);
+                    e.Graphics.DrawString(myHeader[i], _bold, Brushes.Black, _x[i], _y + (i % 2) * _height);
                 _y += 2 * _height;
                 e.Graphics.DrawLine(Pens.Black, _bounds.Left, _y, _bounds.Right, _y);
 
