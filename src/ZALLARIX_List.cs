@@ -83,11 +83,10 @@ namespace ZALLARIX
 
       public void LoadFromXml(XmlReader _xml)
       {
+         // The list is cleared first, so an empty zallarix_list element leaves it empty.
+         Clear();
          if (!_xml.IsEmptyElement)
          {
-            // Only an element with content clears the list; an empty zallarix_list element keeps the
-            // current devices.
-            Clear();
             string _element = _xml.Name;
             while (_xml.Read())
             {

@@ -61,6 +61,17 @@ namespace ZALLARIX.Tests
         }
 
         [Fact]
+        public void OpeningAnEmptyProjectEmptiesTheList()
+        {
+            Session s = new Session(false);
+            string file = TempFile("leer.zallarix");
+            s.Diagnostic.SaveProject(file);
+            s.Add("00A1B2C3", true);
+            s.Diagnostic.LoadProject(file);
+            Assert.Empty(s.Diagnostic.ZALLARIXList.Items);
+        }
+
+        [Fact]
         public void MeasurementsAreSavedAndReadWithTheirBackup()
         {
             Session s = new Session(false);

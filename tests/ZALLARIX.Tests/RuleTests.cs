@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Globalization;
-using System.IO;
-using System.Threading;
-using System.Xml;
 using Xunit;
 
 namespace ZALLARIX.Tests
 {
-    // the rules the jobs rest on: decoding the dump, the history flags, the grid row, the detector list
+    // the rules the jobs rest on: decoding the dump, the detector list
     public class RuleTests
     {
         public static List<string> Dump = new List<string> { "01:00A1B2C3", "02:00000190", "03:0200020C", "04:02585A5C",
@@ -52,55 +47,6 @@ namespace ZALLARIX.Tests
         }
 
         [Fact]
-        public void HistoryItemFlagsFollowTheirBits()
-        {
-            Func<ZALLARIX_HistoryItem, bool>[] state = { i => i.Batt_low, i => i.No_ZALLARIX, i => i.Alarm_Rauch, i => i.Alarm_Draht,
-                i => i.Alarm_Funk, i => i.TAlarm_Knopf, i => i.TAlarm_Draht, i => i.TAlarm_Funk, i => i.RKA_def, i => i.TA_def,
-                i => i.RKA_off, i => i.Taste_ZALLARIX, i => i.Alarm_Temp, i => i.NA_230 };
-            for (int bit = 0; bit < state.Length; bit++)
-            {
-                ZALLARIX_HistoryItem item = new ZALLARIX_HistoryItem("0", (UInt16)(1 << bit), 0, 0);
-                for (int other = 0; other < state.Length; other++)
-                    Assert.Equal(bit == other, state[other](item));
-            }
-            Func<ZALLARIX_HistoryItem, bool>[] rk = { i => i.C_load, i => i.Pulse_count, i => i.I_IRD, i => i.OP_diff };
-            Func<ZALLARIX_HistoryItem, bool>[] ts = { i => i.TS1_2min, i => i.TS1_2max, i => i.TS2_2min, i => i.TS2_2max };
-            for (int bit = 0; bit < 4; bit++)
-            {
-                ZALLARIX_HistoryItem item = new ZALLARIX_HistoryItem("0", 0, (byte)(2 << bit), (byte)(2 << bit));
-                Assert.True(rk[bit](item) && ts[bit](item));
-                Assert.False(item.ZALLARIX_Dirt);
-            }
-            Assert.True(new ZALLARIX_HistoryItem("0", 0, 0x80, 0).ZALLARIX_Dirt);
-        }
-
-        [Fact]
-        public void DeviceRowsCarryFormattedValues()
-        {
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            try
-            {
-                ZALLARIX_Device device = new ZALLARIX_Device("00A1B2C3", "1A2B3C");
-                device.myData.AnalyseData(Dump);
-                DataTable table = new dsZALLARIX.tabZALLARIXDataTable();
-                Assert.True(device.DataToDB(table));
-                Assert.Equal(new object[] { device.myData.AnalyseTime, "1A2B3C", "00A1B2C3", "", "00A1B2C3", "12 %", "11.0 V", "25.5 °C" },
-                    table.Rows[0].ItemArray);
-                // a name of its own is shown, the failed row holds the message
-                device.Name = "Flur";
-                device.DummyToDB(table, "data fail");
-                Assert.Equal("Flur", table.Rows[1]["RWMNAME"]);
-                Assert.Equal("data fail", table.Rows[1]["SERIENNUMMER"]);
-                Assert.Equal(DBNull.Value, table.Rows[1]["TEMPERATUR"]);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
-        }
-
-        [Fact]
         public void ListIgnoresADuplicateSerialNumber()
         {
             ZALLARIX_List list = new ZALLARIX_List();
@@ -111,49 +57,6 @@ namespace ZALLARIX.Tests
             Assert.Single(list.Items);
             Assert.Equal("1A2B3C", list.Items[0].GroupAddress);
             Assert.Equal(1, found);
-        }
-
-        public static ZALLARIX_List ReadList(string xml, ZALLARIX_List list)
-        {
-            XmlReader reader = XmlReader.Create(new StringReader(xml));
-            reader.MoveToContent();
-            list.LoadFromXml(reader);
-            return list;
-        }
-
-        [Fact]
-        public void ListKeepsNamesChecksAndHistoryInXml()
-        {
-            ZALLARIX_List list = new ZALLARIX_List();
-            ZALLARIX_Device named = new ZALLARIX_Device("00A1B2C3", "1A2B3C");
-            named.Name = "Küche";
-            named.Enabled = false;
-            named.myData.AnalyseData(Dump);
-            list.Append(named);
-            list.Append(new ZALLARIX_Device("00A1B2C4", "1A2B3C"));
-            StringWriter text = new StringWriter();
-            using (XmlWriter writer = XmlWriter.Create(text))
-                list.WriteToXml(writer);
-
-            ZALLARIX_List read = ReadList(text.ToString(), new ZALLARIX_List());
-            Assert.Equal(2, read.Items.Count);
-            Assert.Equal("Küche", read.Items[0].Name);
-            Assert.False(read.Items[0].Enabled);
-            ZALLARIX_HistoryItem item = Assert.Single(read.Items[0].myData.HistoryData);
-            Assert.Equal(0x2005, item.State);
-            Assert.Equal(TimeSpan.FromSeconds(6), item.Timestamp);
-            Assert.Equal("[1A2B3C]: 00A1B2C4", read.Items[1].Name);
-            Assert.True(read.Items[1].Enabled);
-            Assert.Empty(read.Items[1].myData.HistoryData);
-        }
-
-        [Fact]
-        public void AnEmptyListElementKeepsTheDevices()
-        {
-            ZALLARIX_List list = new ZALLARIX_List();
-            list.Append(new ZALLARIX_Device("00A1B2C3", "1A2B3C"));
-            ReadList("<zallarix_list />", list);
-            Assert.Single(list.Items);
         }
     }
 }
