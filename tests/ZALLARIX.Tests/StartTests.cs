@@ -1,4 +1,4 @@
-using System.Data;
+using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Xunit;
@@ -78,18 +78,29 @@ namespace ZALLARIX.Tests
         }
 
         [Fact]
-        public void ReportPreviewsTheTable()
+        public void ReportPreviewsTheTableOnAsManyPagesAsItsRowsNeed()
         {
             dsZALLARIX.tabZALLARIXDataTable table = new dsZALLARIX.tabZALLARIXDataTable();
-            new ZALLARIX_Device("00A1B2C3", "1A2B3C").DummyToDB(table, "no response");
-            new ZALLARIX_Device("00A1B2C4", "1A2B3C").DummyToDB(table, "no response");
+            ZALLARIX_Device device = new ZALLARIX_Device("00A1B2C3", "1A2B3C");
             using (Report report = new Report(table, "Haus", Session.LanguageFile, "de"))
             {
                 Assert.Contains("Haus", report.Text);
-                PreviewPrintController controller = new PreviewPrintController();
-                report.Document.PrintController = controller;
-                report.Document.Print();
-                Assert.Single(controller.GetPreviewPageInfo());
+                // at most 10 pages, so that rows that are never drawn end the preview as well
+                int pages = 0;
+                report.Document.PrintPage += delegate (object sender, PrintPageEventArgs e) { e.HasMorePages &= ++pages < 10; };
+                Func<int> preview = delegate
+                {
+                    pages = 0;
+                    report.Document.PrintController = new PreviewPrintController();
+                    report.Document.Print();
+                    return pages;
+                };
+                device.DummyToDB(table, "no response");
+                device.DummyToDB(table, "no response");
+                Assert.Equal(1, preview());
+                while (table.Rows.Count < 200)
+                    device.DummyToDB(table, "no response");
+                Assert.InRange(preview(), 2, 9);
             }
         }
     }
