@@ -217,7 +217,6 @@ namespace System.IO.Ports
             public string Group;
             public List<string> Dump = new List<string>();
             public bool Active;
-            public bool Signal;
         }
 
         private static Gateway myInstance;
@@ -317,7 +316,6 @@ namespace System.IO.Ports
             else if (c[2] == "04")
             {
                 d.Active = false;
-                d.Signal = false;
                 a.Add(Frame(200, "Done"));
             }
             else if (!d.Active)
@@ -330,10 +328,7 @@ namespace System.IO.Ports
                 a.Add(Frame(200, "Timeout"));
             }
             else if (c[2] == "03" || c[2] == "06")
-            {
-                d.Signal = c[2] == "03";
                 a.Add(Frame(200, "Done"));
-            }
             return a;
         }
 
