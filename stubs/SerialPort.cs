@@ -19,7 +19,7 @@ namespace System.IO.Ports
 
     public class SerialPort : IDisposable
     {
-        private const char STX = (char)0x02, ETX = (char)0x03, ACK = (char)0x06;
+        internal const char STX = (char)0x02, ETX = (char)0x03, ACK = (char)0x06;
 
         private readonly StringBuilder myInput = new StringBuilder();          // received, not yet read
         private readonly StringBuilder myCommand = new StringBuilder();        // written, frame not yet complete
@@ -281,7 +281,7 @@ namespace System.IO.Ports
             string[] c = command.Split(':');
             if (command == "01TESTA1")
             {
-                a.Add(Frame(0, "" + (char)0x06));
+                a.Add(Frame(0, "" + SerialPort.ACK));
                 return a;
             }
             if (command == "SV")
@@ -291,7 +291,7 @@ namespace System.IO.Ports
             }
             if (c[0] != "GA" && c[0] != "GD" && c[0] != "SD" && c[0] != "DA")
                 return a;
-            a.Add(Frame(10, "" + (char)0x06));
+            a.Add(Frame(10, "" + SerialPort.ACK));
             Detector d = null;
             if (c[0] == "SD" || c[0] == "DA")
                 myDetectors.TryGetValue(c[1], out d);
