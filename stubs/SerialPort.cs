@@ -203,6 +203,11 @@ namespace System.IO.Ports
                     Monitor.PulseAll(myInput);
                 }
                 SerialDataReceivedEventHandler handler = DataReceived;
+                // a port closed (and maybe opened again) meanwhile raises no event for this frame:
+                // whoever closed it may have read the frame already
+                lock (myAnswers)
+                    if (session != mySession || !myOpen)
+                        return;
                 if (handler != null)
                     handler(this, new SerialDataReceivedEventArgs());
             }
