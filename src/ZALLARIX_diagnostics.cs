@@ -1189,7 +1189,9 @@ namespace ZALLARIX
             // Keeps running while recording is enabled, or while no stop was requested.
             if (myEnableRecording || !myStopIt)
             {
-                if (!myConnected) FindComPort();
+                // After a timeout the gateway is searched again; once it is found, the stop flag
+                // that the timeout set is cleared, so the next pass runs.
+                if (!myConnected) myStopIt = !FindComPort();
                 // decrement recording time
                 myRecordingTick--;
                 if (myRecordingTick <= 0)
@@ -1203,8 +1205,9 @@ namespace ZALLARIX
                 // Message mit Noch-Zeit-senden
                 else if (OnInfo != null)
                     OnInfo("#interval_info", myRecordingTick.ToString(), false);
-                // After a stop the timer is not restarted, so the current tick is the last one.
-                if (!myStopIt)
+                // After a stop by the user the timer is not restarted, so the current tick is the
+                // last one. A timeout does not end recording.
+                if (myEnableRecording)
                     myRecordTimer.Start();
             }
             else

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace ZALLARIX.Tests
@@ -96,6 +97,15 @@ namespace ZALLARIX.Tests
             s.Diagnostic.StartAnalyseMode(DiagnosticMode.dmRecord, "");
             s.Wait(() => s.Has(s.Infos, "#interval_info 5"));
             Assert.Single(s.Diagnostic.myTable.Rows);
+
+            // the gateway falls silent (COM1 never answers) and the next pass times out; the tick
+            // after it finds the gateway again and recording goes on (minute shortened to 1 s)
+            s.Diagnostic.ConnectPort("COM1");
+            ((System.Timers.Timer)typeof(ZALLARIX_Diagnostics).GetField("myRecordTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s.Diagnostic)).Interval = 1000;
+            s.Wait(() => s.Has(s.States, "dsTimeout False"), false);
+            s.Wait(() => s.Diagnostic.myTable.Rows.Count == 2, false);
+            Assert.Equal("COM2", s.Diagnostic.PortName);
+            Assert.Equal("00A1B2C3", s.Diagnostic.myTable.Rows[1]["SERIENNUMMER"]);
             s.Diagnostic.StopAnalyse();
             s.Diagnostic.ClearBackup();
         }

@@ -72,7 +72,8 @@ namespace ZALLARIX.Tests
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!condition())
             {
-                Assert.True(DateTime.Now < end, "timeout; infos: " + string.Join(" | ", Infos) + "; states: " + string.Join(" | ", States));
+                lock (this)
+                    Assert.True(DateTime.Now < end, "timeout; infos: " + string.Join(" | ", Infos) + "; states: " + string.Join(" | ", States));
                 Thread.Sleep(20);
             }
             while (settle && DateTime.Now - myLast < TimeSpan.FromSeconds(2))
