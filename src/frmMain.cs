@@ -1274,7 +1274,7 @@ namespace ZALLARIX
             // Wenn kein Projekt vordefiniert ist, dann wird Arbeitsverzeichnis verwendet
             // andernfalls wird im Verzeichnis des Projektes ein Ordner erzeugt/angelegt 
             // der den Namen der Datei erhaelt
-            if (myProject == "")
+            if (myProject == "" || Path.GetDirectoryName(myProject) == "")
                 path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             else
                 path = Path.GetDirectoryName(myProject) + "\\" + Path.GetFileNameWithoutExtension(myProject);
@@ -1314,7 +1314,7 @@ namespace ZALLARIX
             string path = "";
             // Wenn kein Projekt vordefiniert ist, dann wird Arbeitsverzeichnis verwendet
             // andernfalls wird das Verzeichnis des Projektes mit dem Namen der Datei verwendet
-            if (myProject == "")
+            if (myProject == "" || Path.GetDirectoryName(myProject) == "")
                 path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             else
                 path = Path.GetDirectoryName(myProject) + "\\" + Path.GetFileNameWithoutExtension(myProject);
@@ -1338,7 +1338,7 @@ namespace ZALLARIX
             string path = "";
             // Wenn kein Projekt vordefiniert ist, dann wird Arbeitsverzeichnis verwendet
             // andernfalls wird das Verzeichnis des Projektes mit dem Namen der Datei verwendet
-            if (myProject == "")
+            if (myProject == "" || Path.GetDirectoryName(myProject) == "")
                 path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             else
                 path = Path.GetDirectoryName(myProject) + "\\" + Path.GetFileNameWithoutExtension(myProject);

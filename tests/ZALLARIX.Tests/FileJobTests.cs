@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -85,6 +87,18 @@ namespace ZALLARIX.Tests
             Session read = new Session(false);
             read.Diagnostic.LoadData(file);
             Assert.Equal(s.Diagnostic.myTable.Rows[0].ItemArray, read.Diagnostic.myTable.Rows[0].ItemArray);
+
+            // save as in the new project, which has no folder yet: the dialog (closed by a timer)
+            // opens in the documents folder
+            using (frmMain form = new frmMain(""))
+            using (Timer cancel = new Timer())
+            {
+                cancel.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != form) f.Close(); };
+                cancel.Start();
+                typeof(frmMain).GetMethod("SaveDataAs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                SaveFileDialog dialog = (SaveFileDialog)typeof(frmMain).GetField("saveDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), dialog.InitialDirectory);
+            }
         }
 
         [Fact]
