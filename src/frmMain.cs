@@ -196,7 +196,11 @@ namespace ZALLARIX
                 {
                     case DialogResult.Yes:
                         this.SaveDataAs();
-                        myDiagnostic.Close();
+                        // A cancelled or failed save leaves the backup, and the form stays open.
+                        if (myDiagnostic.CheckBackup())
+                            e.Cancel = true;
+                        else
+                            myDiagnostic.Close();
                         break;
 
                     case DialogResult.No:
@@ -1650,7 +1654,7 @@ namespace ZALLARIX
             // then look up which program is used to open .??? files
             string openCommand = "";
             if (!string.IsNullOrEmpty(value))
-                openCommand = Registry.GetValue(@"HKEY_CLASSES_ROOT\" + value + @"\SHELL\Open\COMMAND", "", " ").ToString();
+                openCommand = Convert.ToString(Registry.GetValue(@"HKEY_CLASSES_ROOT\" + value + @"\SHELL\Open\COMMAND", "", " "));
 
             string[] exe = new string[1];
 
