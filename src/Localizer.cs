@@ -18,9 +18,10 @@ namespace ZALLARIX
             // Clears entries before reading, so a failed load leaves the book empty or partly
             // filled and Translate falls back to returning keys.
             myBook.Clear();
+            XmlReader xml = null;
             try
             {
-                XmlReader xml = XmlReader.Create(_file);
+                xml = XmlReader.Create(_file);
                 xml.MoveToContent();
                 if (!xml.IsEmptyElement)
                 {
@@ -54,6 +55,11 @@ namespace ZALLARIX
             catch (Exception)
             {
                 MessageBox.Show("Error on read language.xml", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (xml != null)
+                    xml.Close();
             }
         }
 

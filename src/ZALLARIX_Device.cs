@@ -196,10 +196,10 @@ namespace ZALLARIX
                   switch (_xml.Name)
                   {
                      case "history":
-                        // Failed parse leaves DateTime.MinValue, not now, because TryParse
-                        // overwrites the out value.
+                        // A failed parse keeps now; TryParse itself would leave DateTime.MinValue.
                         System.DateTime _dt = DateTime.Now;
-                        DateTime.TryParse(_xml.GetAttribute("created"), out _dt);
+                        if (!DateTime.TryParse(_xml.GetAttribute("created"), out _dt))
+                            _dt = DateTime.Now;
                         myData.AnalyseTime = _dt;
                         break;
                      case "item":

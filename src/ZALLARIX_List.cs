@@ -57,7 +57,7 @@ namespace ZALLARIX
 
 
       /// <summary>
-      /// A failure mid-write is swallowed and can leave the XML with unclosed elements.
+      /// A failure mid-write is passed on, so the caller learns that the save failed.
       /// </summary>
       public void WriteToXml(XmlWriter _xml)
       {
@@ -78,6 +78,7 @@ namespace ZALLARIX
          }
          catch (Exception)
          {
+            throw;
          }
       }
 

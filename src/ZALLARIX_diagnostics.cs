@@ -291,6 +291,10 @@ namespace ZALLARIX
         {
             try
             {
+                myRecordTimer.Close();
+                myTimeoutTimer.Close();
+                if (myPort != null)
+                    myPort.Close();
             }
             finally
             {
@@ -435,6 +439,9 @@ namespace ZALLARIX
             }
             catch
             {
+                // A port that gave no reply is not left open.
+                if (myPort != null)
+                    myPort.Close();
                 _res = "";
             }
             return _res;
@@ -1418,9 +1425,10 @@ namespace ZALLARIX
         {
             if (!File.Exists(_file))
                 return;
+            XmlReader xr = null;
             try
             {
-                XmlReader xr = XmlReader.Create(_file);
+                xr = XmlReader.Create(_file);
                 xr.MoveToContent();
                 if (!xr.IsEmptyElement)
                 {
@@ -1453,6 +1461,11 @@ namespace ZALLARIX
             {
                 MessageBox.Show("Error on read " + _file, "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (xr != null)
+                    xr.Close();
             }
         }
         // wird nach dem Umschalten de Sprache aufgerufen
@@ -1645,9 +1658,10 @@ namespace ZALLARIX
         {
             string str = "";
 
+            XmlReader xr = null;
             try
             {
-                XmlReader xr = XmlReader.Create(_file);
+                xr = XmlReader.Create(_file);
                 xr.MoveToContent();
                 if (!xr.IsEmptyElement)
                 {
@@ -1692,6 +1706,11 @@ namespace ZALLARIX
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (xr != null)
+                    xr.Close();
             }
         }
     }
