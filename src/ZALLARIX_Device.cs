@@ -196,8 +196,8 @@ namespace ZALLARIX
                   switch (_xml.Name)
                   {
                      case "history":
-                        // A failed parse keeps now; TryParse itself would leave DateTime.MinValue.
-                        System.DateTime _dt = DateTime.Now;
+                        // A failed parse falls back to now; TryParse itself would leave DateTime.MinValue.
+                        System.DateTime _dt;
                         if (!DateTime.TryParse(_xml.GetAttribute("created"), out _dt))
                             _dt = DateTime.Now;
                         myData.AnalyseTime = _dt;
