@@ -341,16 +341,14 @@ namespace ZALLARIX
             // Reads whatever is buffered; one event may hold part of a frame or several frames, so
             // myResponse carries a partial frame over into the next event.
             byte[] _data = new byte[myPort.ReadBufferSize];
-            int _nRead = 0;
-
-            _nRead = myPort.Read(_data, 0, myPort.ReadBufferSize);
+            int _nRead = myPort.Read(_data, 0, myPort.ReadBufferSize);
 
             for (int _n = 0; _n < _nRead; _n++)
             {
                 // STX and ETX both end a frame, so text in progress is sent whenever either byte
                 // arrives. An empty buffer sends nothing, which means the back-to-back ETX STX
                 // between frames gives no empty response.
-                if (_data[_n] == 0x02)
+                if (_data[_n] == (byte)CtrlChar.STX)
                 {
                     if (myResponse.Length > 0)
                     {
@@ -359,7 +357,7 @@ namespace ZALLARIX
                         myResponse = "";
                     }
                 }
-                else if (_data[_n] == 0x03)
+                else if (_data[_n] == (byte)CtrlChar.ETX)
                 {
                     if (myResponse.Length > 0)
                     {
@@ -368,14 +366,14 @@ namespace ZALLARIX
                         myResponse = "";
                     }
                 }
-                else if (_data[_n] == 0x06)
+                else if (_data[_n] == (byte)CtrlChar.ACK)
                 {
                     // A bare ACK byte is passed on as the token "[ACK]", separate from any frame
                     // text. The receive handlers compare against this exact string.
                     if (ResponseEvent != null)
                         ResponseEvent(this, "[ACK]");
                 }
-                else if (_data[_n] != 0x0A && _data[_n] != 0x0A)
+                else if (_data[_n] != (byte)CtrlChar.LF)
                 {
                     // Each byte becomes one char with no decoding, so only single-byte ASCII text
                     // comes through as intended. LF bytes never reach myResponse.
@@ -389,14 +387,13 @@ namespace ZALLARIX
         {
             // Example: "SN" is sent as the three parts 0x02, "SN", 0x03. Both the gateway and
             // onDataReceived rely on this framing.
-            return (char)0x02 + _cmd + (char)0x03;
+            return (char)CtrlChar.STX + _cmd + (char)CtrlChar.ETX;
         }
 
         // liefert die Versionsantwort des Empfängers am Port oder "", wenn keine Antwort kommt
         public string CheckPort(string _port)
         {
             string _response = "";
-            string _etx;
             string _res;
 
             try
@@ -429,10 +426,9 @@ namespace ZALLARIX
                 myPort.Write(Command("SV"));
 
                 // die Antwort wird bis zum ETX gelesen
-                _etx = ((char)0x03).ToString();
                 // With ReadTimeout at 1000 ms, a silent port throws TimeoutException, which the
                 // catch turns into "". The ETX itself is not part of _response.
-                _response = myPort.ReadTo(_etx);
+                _response = myPort.ReadTo(((char)CtrlChar.ETX).ToString());
                 myPort.Close();
                 // Drops the first character, which is the STX ahead of the reply text.
                 _res = _response.Substring(1);
@@ -648,8 +644,7 @@ namespace ZALLARIX
         {
             try
             {
-                string s = (char)0x00 + Command("01TESTA1");
-                myPort.Write(s);
+                myPort.Write((char)CtrlChar.NUL + Command("01TESTA1"));
             }
             catch
             { }
@@ -1242,7 +1237,7 @@ namespace ZALLARIX
         private void startAnalyse()
         {
             myStopIt = false;
-            ZALLARIX_Device _zallarix = null; ;
+            ZALLARIX_Device _zallarix = null;
             foreach (ZALLARIX_Device device in myZALLARIXList.Items)
             {
                 // Takes the last detector in the list whose serial number matches. Without a
@@ -1441,8 +1436,7 @@ namespace ZALLARIX
                             break;	// This is the end of the start element that we started with
                         if (xr.NodeType == XmlNodeType.Element)
                         {
-                            string s = xr.Name;
-                            switch (s)
+                            switch (xr.Name)
                             {
                                 case "zallarix_list":
                                     myZALLARIXList.LoadFromXml(xr);
