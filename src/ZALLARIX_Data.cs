@@ -49,14 +49,13 @@ namespace ZALLARIX
       /// </summary>
       public bool AnalyseData(List<string> _raw)
       {
-         string _byte;
+         string _address;
          int _index;
-         string _byte6;
+         string _value;
          Byte _byte7 = 0, _byte8 = 0, _byte9 = 0, _byte10 = 0;
          UInt16 _stateA = 0;
-         string _temp;
          string _ts = "";
-         int _sn;
+         int _ticks;
          bool _result = true;
 
          if (_raw.Count < 7)
@@ -74,11 +73,10 @@ namespace ZALLARIX
             // -----------------------------------
             for (int i = 0; i < _raw.Count; i++)
             {
-               _temp = _raw[i];
                // A line without ':' throws here and aborts the whole analysis with false.
-               _byte = _raw[i].Split(':')[0];
-               _byte6 = _raw[i].Split(':')[1];
-               _index = Int32.Parse(_byte, System.Globalization.NumberStyles.HexNumber);
+               _address = _raw[i].Split(':')[0];
+               _value = _raw[i].Split(':')[1];
+               _index = Int32.Parse(_address, System.Globalization.NumberStyles.HexNumber);
 
                // Histroydaten
                if (_index >= 0x14 && _index <= 0x3B)
@@ -87,21 +85,19 @@ namespace ZALLARIX
                   {
                      // Kept for the next odd register; if that one is missing the stale timestamp
                      // from an earlier pair is reused.
-                     _ts = _byte6;
+                     _ts = _value;
                   }
                   else
                   {
                      try
                      {
                         // An all-F value marks an unused history slot and is skipped.
-                        if (_byte6 != "FFFFFFFF")
+                        if (_value != "FFFFFFFF")
                         {
-                           _temp = _raw[i];
-                           _byte6 = _temp.Split(':')[1];
-                           _stateA = UInt16.Parse(_byte6.Substring(0, 4), System.Globalization.NumberStyles.HexNumber);
+                           _stateA = UInt16.Parse(_value.Substring(0, 4), System.Globalization.NumberStyles.HexNumber);
                            // Value bytes: 0-3 state word, 4-5 Error_RK, 6-7 Error_TS.
-                           _byte9 = Byte.Parse(_byte6.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
-                           _byte8 = Byte.Parse(_byte6.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
+                           _byte9 = Byte.Parse(_value.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+                           _byte8 = Byte.Parse(_value.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
                            myHistory.Add(new ZALLARIX_HistoryItem(_ts, _stateA, _byte8, _byte9));
                         }
                      }
@@ -118,11 +114,11 @@ namespace ZALLARIX
                   {
                      // Bytes are numbered from the right: _byte7 is the lowest byte, _byte10 the
                      // highest; _stateA is the upper 16 bits.
-                     _byte7 = Byte.Parse(_byte6.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
-                     _byte8 = Byte.Parse(_byte6.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-                     _byte9 = Byte.Parse(_byte6.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
-                     _byte10 = Byte.Parse(_byte6.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
-                     _stateA = UInt16.Parse(_byte6.Substring(0, 4), System.Globalization.NumberStyles.HexNumber);
+                     _byte7 = Byte.Parse(_value.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+                     _byte8 = Byte.Parse(_value.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
+                     _byte9 = Byte.Parse(_value.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
+                     _byte10 = Byte.Parse(_value.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
+                     _stateA = UInt16.Parse(_value.Substring(0, 4), System.Globalization.NumberStyles.HexNumber);
                   }
                   catch (Exception ex)
                   {
@@ -132,15 +128,15 @@ namespace ZALLARIX
 
                   // Matched on the address text, so "01" is recognised but "1" is not, even though
                   // both parse to the same index.
-                  switch (_byte)
+                  switch (_address)
                   {
                      case "01": // Seriennummer
-                        SerialNumber = _byte6;
+                        SerialNumber = _value;
                         break;
                      case "02": // Betriebszeit in Sekunden
-                        _sn = Int32.Parse(_byte6, System.Globalization.NumberStyles.HexNumber);
+                        _ticks = Int32.Parse(_value, System.Globalization.NumberStyles.HexNumber);
                         // Also quarter-second ticks, e.g. 0x00000190 = 400 gives 100 s.
-                        Betriebszeit = TimeSpan.FromSeconds(_sn / 4);
+                        Betriebszeit = TimeSpan.FromSeconds(_ticks / 4);
                         break;
                      case "03": // Rauchkammerwert, Anzahl Rauchalarme, Verschmutzungsgrad
                         // 10-bit reading scaled to 3.3 V, e.g. 512 gives 1.65.
