@@ -254,14 +254,14 @@ namespace ZALLARIX
             this.miSaveProject.Name = "miSaveProject";
             this.miSaveProject.Size = new System.Drawing.Size(155, 22);
             this.miSaveProject.Text = "#SaveProject";
-            this.miSaveProject.Click += new System.EventHandler(this.miSave_Click);
+            this.miSaveProject.Click += new System.EventHandler(this.miSaveProject_Click);
             // 
             // miSaveProjectAs
             // 
             this.miSaveProjectAs.Name = "miSaveProjectAs";
             this.miSaveProjectAs.Size = new System.Drawing.Size(155, 22);
             this.miSaveProjectAs.Text = "#SaveProjectAs";
-            this.miSaveProjectAs.Click += new System.EventHandler(this.miSaveProject_Click);
+            this.miSaveProjectAs.Click += new System.EventHandler(this.miSaveProjectAs_Click);
             // 
             // toolStripSeparator1
             // 
@@ -373,7 +373,7 @@ namespace ZALLARIX
             this.miProjectSummary.Name = "miProjectSummary";
             this.miProjectSummary.Size = new System.Drawing.Size(216, 22);
             this.miProjectSummary.Text = "miProjectSummary";
-            this.miProjectSummary.Click += new System.EventHandler(this.miAnalyseProject_Click);
+            this.miProjectSummary.Click += new System.EventHandler(this.miProjectSummary_Click);
             // 
             // miSettings
             // 
@@ -405,14 +405,14 @@ namespace ZALLARIX
             this.miDE.Name = "miDE";
             this.miDE.Size = new System.Drawing.Size(89, 22);
             this.miDE.Text = "DE";
-            this.miDE.Click += new System.EventHandler(this.dEToolStripMenuItem_Click);
+            this.miDE.Click += new System.EventHandler(this.miDE_Click);
             // 
             // miEN
             // 
             this.miEN.Name = "miEN";
             this.miEN.Size = new System.Drawing.Size(89, 22);
             this.miEN.Text = "EN";
-            this.miEN.Click += new System.EventHandler(this.eNToolStripMenuItem_Click);
+            this.miEN.Click += new System.EventHandler(this.miEN_Click);
             // 
             // miHelp
             // 
@@ -437,7 +437,7 @@ namespace ZALLARIX
             this.miSupport.Name = "miSupport";
             this.miSupport.Size = new System.Drawing.Size(145, 22);
             this.miSupport.Text = "miSupport";
-            this.miSupport.Click += new System.EventHandler(this.miSupportToolStripMenuItem_Click);
+            this.miSupport.Click += new System.EventHandler(this.miSupport_Click);
             // 
             // toolStripSeparator4
             // 

@@ -1223,7 +1223,7 @@ namespace ZALLARIX
         }
 
         // Speichern des Projektes
-        private void miSaveProject_Click(object sender, EventArgs e)
+        private void miSaveProjectAs_Click(object sender, EventArgs e)
         {
             // Falls back to the user's documents folder when there is no project path.
             string path = "";
@@ -1608,19 +1608,19 @@ namespace ZALLARIX
             FindComPort();
         }
 
-        private void dEToolStripMenuItem_Click(object sender, EventArgs e)
+        private void miDE_Click(object sender, EventArgs e)
         {
             this.myDiagnostic.Language = "de";
             TranslateApp();
         }
 
-        private void eNToolStripMenuItem_Click(object sender, EventArgs e)
+        private void miEN_Click(object sender, EventArgs e)
         {
             this.myDiagnostic.Language = "en";
             TranslateApp();
         }
 
-        private void miSupportToolStripMenuItem_Click(object sender, EventArgs e)
+        private void miSupport_Click(object sender, EventArgs e)
         {
             System.Diagnostics.Process.Start(localize.Translate("#Support"));
         }
@@ -1693,7 +1693,7 @@ namespace ZALLARIX
                 MessageBox.Show(localize.Translate("#noPDFFile") + " \"" + localize.Translate("#BDA") + "\"");
         }
 
-        private void miAnalyseProject_Click(object sender, EventArgs e)
+        private void miProjectSummary_Click(object sender, EventArgs e)
         {
             int anzahl = 0;
             List<string> groupList = new List<string>();
@@ -1734,7 +1734,7 @@ namespace ZALLARIX
 
         }
 
-        private void miSave_Click(object sender, EventArgs e)
+        private void miSaveProject_Click(object sender, EventArgs e)
         {
             // Falls speichern unter newProject, dann nachfragen
             if (Path.GetFileName(myProject) == localize.Translate("#newProject"))
