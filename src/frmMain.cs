@@ -337,7 +337,7 @@ namespace ZALLARIX
             this.pBar.Visible = true;
 
             // Suche Port
-            myDiagnostic.FindComPort();
+            bResponse = myDiagnostic.FindComPort();
             
             this.pBar.Visible = false;
 
@@ -677,8 +677,7 @@ namespace ZALLARIX
             // Falls Statuswort gueltige Werte enthaelt, zeige dies in der Anzeige
             if (_valid)
             {
-                DiagnosticState diagState = _state;
-                switch (diagState)
+                switch (_state)
                 {
                     // Nach einem erfolgreichen Diagnosevorgang ist nichts weiter zu tun
                     case DiagnosticState.dsSingleDiagnostic:
@@ -722,8 +721,7 @@ namespace ZALLARIX
             // Falls der Status ungueltige Werte enthaelt, zeige Fehler an
             else
             {
-                DiagnosticState diagState = _state;
-                switch (diagState)
+                switch (_state)
                 {
                     // Timeout durch Nichtantwort des Device
                     case DiagnosticState.dsTimeout:
@@ -1665,10 +1663,10 @@ namespace ZALLARIX
                 found = false;
 
             // if we have a successfull response from path
-            if (found && exe.Length > 1 && File.Exists(exe[1].ToString()))
+            if (found && exe.Length > 1 && File.Exists(exe[1]))
             {
                 Process p = new Process();
-                p.StartInfo.FileName = exe[1].ToString();
+                p.StartInfo.FileName = exe[1];
                 p.StartInfo.WorkingDirectory = "";
                 // The PDF path is quoted so spaces in the installation folder survive.
                 p.StartInfo.Arguments = "\"" + _pdf + "\"";
