@@ -1463,7 +1463,7 @@ namespace ZALLARIX
             }
         }
         // wird nach dem Umschalten de Sprache aufgerufen
-        public string ReloadProjet(string _prj)
+        public string ReloadProject(string _prj)
         {
             if (_prj != "")
                 myLastProject = _prj;

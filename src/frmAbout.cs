@@ -18,7 +18,7 @@ namespace ZALLARIX
         /// Zeigt die Version der Hardware an
         /// </summary>
         /// <param name="_version">Versionstext, "" falls unbekannt</param>
-        public void HardwarVersion(string _version)
+        public void HardwareVersion(string _version)
         {
             this.lblHardware.Text = _version;
         }

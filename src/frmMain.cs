@@ -160,7 +160,7 @@ namespace ZALLARIX
         private void frmMain_Shown(object sender, EventArgs e)
         {
             // Lade Projekt
-            this.myProject = this.myDiagnostic.ReloadProjet(this.myProject);
+            this.myProject = this.myDiagnostic.ReloadProject(this.myProject);
             this.SetHeader();
 
             // falls kein Projekt gelesen Wurde, oeffne Setup, ansonsten Diagnoseview
@@ -945,19 +945,19 @@ namespace ZALLARIX
             this.cbxInterval.Items.Add(this.localize.Translate(_msg));
         }
 
-        private void callBeforeAppendDatat()
+        private void callBeforeAppendData()
         {
-            // Must be paired with ResumeLayout in callAfterAppendDatat, or the grid stays without
+            // Must be paired with ResumeLayout in callAfterAppendData, or the grid stays without
             // layout.
             this.grdData.SuspendLayout();
         }
 
         private void onBeforeAppendData()
         {
-            this.Invoke(new DlgNotification(callBeforeAppendDatat));
+            this.Invoke(new DlgNotification(callBeforeAppendData));
         }
 
-        private void callAfterAppendDatat()
+        private void callAfterAppendData()
         {
             try
             {
@@ -976,7 +976,7 @@ namespace ZALLARIX
         }
         private void onAfterAppendData()
         {
-            this.Invoke(new DlgNotification(callAfterAppendDatat));
+            this.Invoke(new DlgNotification(callAfterAppendData));
         }
 
         /// <summary>
@@ -1540,7 +1540,7 @@ namespace ZALLARIX
         private void miGetVersion_Click(object sender, EventArgs e)
         {
             frmAbout dlg = new frmAbout();
-            dlg.HardwarVersion("");
+            dlg.HardwareVersion("");
             dlg.ShowDialog();
         }
 
