@@ -9,7 +9,7 @@ namespace ZALLARIX
     {
         private bool Compare(LocalizeEntry _entry)
         {
-            return (_entry.id == myTest);
+            return (_entry.id == myKey);
         }
 
 
@@ -68,16 +68,16 @@ namespace ZALLARIX
         /// non-reentrant, and two threads calling it at once can match the wrong key. Returns the
         /// first entry whose id equals the key, otherwise the key itself.
         /// </summary>
-        public string Translate(string _c)
+        public string Translate(string _key)
         {
-            myTest = _c;
+            myKey = _key;
             LocalizeEntry entry = myBook.Find(Compare);
             if (entry != null)
                 return entry.value;
-            return _c;
+            return _key;
         }
         private List<LocalizeEntry> myBook = new List<LocalizeEntry>();
-        private string myTest = "";
+        private string myKey = "";
     }
 
 }

@@ -147,9 +147,9 @@ namespace ZALLARIX
       {
          // Replaces the table contents; a row that fails to add is logged and skipped.
          _table.Clear();
-         foreach(ZALLARIX_HistoryItem _rhi in myData.HistoryData)
+         foreach(ZALLARIX_HistoryItem _item in myData.HistoryData)
          {
-            _rhi.DataToDB(_table);
+            _item.DataToDB(_table);
          }
       }
 
@@ -161,13 +161,13 @@ namespace ZALLARIX
             // Written in the current culture; LoadFromXml reads it with the current culture too,
             // so files moved between cultures may fall back to now.
             _xml.WriteAttributeString("created", myData.AnalyseTime.ToString());
-            foreach (ZALLARIX_HistoryItem _rhi in myData.HistoryData)
+            foreach (ZALLARIX_HistoryItem _item in myData.HistoryData)
             {
                _xml.WriteStartElement("item");
-               _xml.WriteAttributeString("timestamp", _rhi.TimestampString);
-               _xml.WriteAttributeString("state", _rhi.State.ToString());
-               _xml.WriteAttributeString("error_rk", _rhi.Error_RK.ToString());
-               _xml.WriteAttributeString("error_ts", _rhi.Error_TS.ToString());
+               _xml.WriteAttributeString("timestamp", _item.TimestampString);
+               _xml.WriteAttributeString("state", _item.State.ToString());
+               _xml.WriteAttributeString("error_rk", _item.Error_RK.ToString());
+               _xml.WriteAttributeString("error_ts", _item.Error_TS.ToString());
                _xml.WriteEndElement();
             }
             _xml.WriteEndElement();
@@ -197,7 +197,7 @@ namespace ZALLARIX
                   {
                      case "history":
                         // A failed parse falls back to now; TryParse itself would leave DateTime.MinValue.
-                        System.DateTime _dt;
+                        DateTime _dt;
                         if (!DateTime.TryParse(_xml.GetAttribute("created"), out _dt))
                             _dt = DateTime.Now;
                         myData.AnalyseTime = _dt;
@@ -210,8 +210,8 @@ namespace ZALLARIX
                         UInt16.TryParse(_xml.GetAttribute("state"), out _state);
                         Byte.TryParse(_xml.GetAttribute("error_rk"), out _rk);
                         Byte.TryParse(_xml.GetAttribute("error_ts"), out _ts);
-                        ZALLARIX_HistoryItem _rhi = new ZALLARIX_HistoryItem(_xml.GetAttribute("timestamp"), _state, _rk, _ts);
-                        myData.HistoryData.Add(_rhi);
+                        ZALLARIX_HistoryItem _item = new ZALLARIX_HistoryItem(_xml.GetAttribute("timestamp"), _state, _rk, _ts);
+                        myData.HistoryData.Add(_item);
                         break;
                      default:
                   	break;
