@@ -27,9 +27,9 @@ namespace ZALLARIX
       /// </summary>
       public void Append(ZALLARIX_Device _zallarix)
       {
-         foreach (ZALLARIX_Device _rd in myZALLARIX_List)
+         foreach (ZALLARIX_Device _device in myZALLARIX_List)
          {
-            if (_rd.SerialNumber == _zallarix.SerialNumber)
+            if (_device.SerialNumber == _zallarix.SerialNumber)
             {
                return;
             }
@@ -61,25 +61,18 @@ namespace ZALLARIX
       /// </summary>
       public void WriteToXml(XmlWriter _xml)
       {
-         try
+         _xml.WriteStartElement("zallarix_list");
+         foreach (ZALLARIX_Device _zallarix in myZALLARIX_List)
          {
-            _xml.WriteStartElement("zallarix_list");
-            foreach (ZALLARIX_Device _zallarix in myZALLARIX_List)
-            {
-               _xml.WriteStartElement("zallarix_device");
-               _xml.WriteAttributeString("sn", _zallarix.SerialNumber);
-               _xml.WriteAttributeString("ga", _zallarix.GroupAddress);
-               _xml.WriteAttributeString("name", _zallarix.Name);
-               _xml.WriteAttributeString("enabled", _zallarix.Enabled.ToString());
-               _zallarix.WriteToXml(_xml);
-               _xml.WriteEndElement();
-            }
+            _xml.WriteStartElement("zallarix_device");
+            _xml.WriteAttributeString("sn", _zallarix.SerialNumber);
+            _xml.WriteAttributeString("ga", _zallarix.GroupAddress);
+            _xml.WriteAttributeString("name", _zallarix.Name);
+            _xml.WriteAttributeString("enabled", _zallarix.Enabled.ToString());
+            _zallarix.WriteToXml(_xml);
             _xml.WriteEndElement();
          }
-         catch (Exception)
-         {
-            throw;
-         }
+         _xml.WriteEndElement();
       }
 
       public void LoadFromXml(XmlReader _xml)
@@ -109,7 +102,7 @@ namespace ZALLARIX
                         {
                            _zallarix.Name = _name;
                         }
-                        bool _enabled = false;
+                        bool _enabled;
                         // Missing or unparsable "enabled" loads the device as disabled.
                         Boolean.TryParse(_xml.GetAttribute("enabled"), out _enabled);
                         _zallarix.Enabled = _enabled;
