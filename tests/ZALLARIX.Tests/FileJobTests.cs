@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ZALLARIX.Tests
 {
-    // jobs 12, 13 and 21: projects, measurement data, settings
+    // projects, measurement data, settings
     public class FileJobTests : IDisposable
     {
         private string myDir = Path.Combine(Path.GetTempPath(), "zallarix-tests-" + Guid.NewGuid().ToString("N"));

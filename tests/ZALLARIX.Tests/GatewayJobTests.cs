@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ZALLARIX.Tests
 {
-    // jobs 2 to 11 through the gateway stand-in and the detectors of stubs/gateway.txt
+    // the gateway jobs through the gateway stand-in and the detectors of stubs/gateway.txt
     public class GatewayJobTests
     {
         private static string Sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
