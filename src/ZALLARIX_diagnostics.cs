@@ -1696,7 +1696,6 @@ namespace ZALLARIX
                         }
                     }
                 }
-                xr.Close();
             }
             catch (Exception)
             {
